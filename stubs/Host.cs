@@ -15,6 +15,8 @@ namespace UnityEngine
 
 		internal static string levelToLoad;
 
+		internal static int frame;
+
 		public static void Press(float x, float y)
 		{
 			Move(x, y);
@@ -74,7 +76,7 @@ namespace UnityEngine
 			scene.RemoveAll(go => go.destroyed);
 			Input.pressed = Input.released = false;
 			Input.key = null;
-			Time.time += step;
+			frame++;
 			if (levelToLoad != null)
 			{
 				string level = levelToLoad;

@@ -393,7 +393,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time { get; internal set; }
+		public static float time { get { return Host.frame * Host.step; } }
 	}
 
 	public static class Screen
