@@ -213,7 +213,7 @@ public class GameTests
 		Assert.False(camera);
 		Assert.Equal(0, FollowMouse.getScore());
 		Host.Frame();
-		Assert.Equal(2, Count("Unity Calling Start") - 1);
+		Assert.Equal("Get ready!", Scene1.message.text);
 	}
 
 	[Fact]
