@@ -86,9 +86,14 @@ public class GameTests
 	{
 		Vector3 p = egg.transform.position + egg.rigidbody.velocity * (2 * Host.step);
 		float x = 640 + p.x * 36, y = 360 + p.y * 36;
-		Host.Press(x - 100, y);
+		Swipe(x - 100, y, x + 100, y);
+	}
+
+	static void Swipe(float fromX, float fromY, float toX, float toY)
+	{
+		Host.Press(fromX, fromY);
 		Host.Frame();
-		Host.Move(x + 100, y);
+		Host.Move(toX, toY);
 		Host.Frame();
 		Host.Release();
 		Host.Frame();
@@ -135,6 +140,12 @@ public class GameTests
 		GameObject egg = NextEgg();
 		egg.renderer.material.color = Color.green;
 		egg.GetComponent<eggprops>().type = "Bacon";
+		// Released with the blade on the egg, then a stroke far from it: the egg stays whole.
+		Vector3 p = egg.transform.position + egg.rigidbody.velocity * (2 * Host.step);
+		Swipe(540 + p.x * 36, 360 + p.y * 36, 640 + p.x * 36, 360 + p.y * 36);
+		Swipe(20, 680, 60, 680);
+		Assert.True(egg);
+		Assert.Equal(0, FollowMouse.getScore());
 		Stroke(egg);
 		Assert.False(egg);
 		GameObject[] halves = All("Half(Clone)");

@@ -120,10 +120,11 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			// Parks the blade at z = -100 while released and flags lastPos with z = 100 for the
-			// check above.
+			// Parks the blade at z = -100 while released, flags lastPos with z = 100 for the
+			// check above and forgets the egg the blade was on, so the next stroke does not cut it.
 			this.transform.position = new UnityEngine.Vector3(this.lastPos.x, this.lastPos.y, -100);
 			this.lastPos = new UnityEngine.Vector3(this.lastPos.x, this.lastPos.y, 100);
+			this.lastShape = null;
 		}
 	}
 
