@@ -81,12 +81,12 @@ public class GameTests
 		Host.Frame();
 	}
 
-	// A stroke from left to right through where the egg will be.
-	static void Stroke(GameObject egg)
+	// A stroke from left to right, from and to pixels beside where the egg will be: through it by default.
+	static void Stroke(GameObject egg, float from = -100, float to = 100)
 	{
 		Vector3 p = egg.transform.position + egg.rigidbody.velocity * (2 * Host.step);
 		float x = 640 + p.x * 36, y = 360 + p.y * 36;
-		Swipe(x - 100, y, x + 100, y);
+		Swipe(x + from, y, x + to, y);
 	}
 
 	static void Swipe(float fromX, float fromY, float toX, float toY)
@@ -141,8 +141,7 @@ public class GameTests
 		egg.renderer.material.color = Color.green;
 		egg.GetComponent<eggprops>().type = "Bacon";
 		// Released with the blade on the egg, then a stroke far from it: the egg stays whole.
-		Vector3 p = egg.transform.position + egg.rigidbody.velocity * (2 * Host.step);
-		Swipe(540 + p.x * 36, 360 + p.y * 36, 640 + p.x * 36, 360 + p.y * 36);
+		Stroke(egg, -100, 0);
 		Swipe(20, 680, 60, 680);
 		Assert.True(egg);
 		Assert.Equal(0, FollowMouse.getScore());
