@@ -48,7 +48,7 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 
 	private bool mouseDown;
 
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		this.nextWoosh = UnityEngine.Time.time;
 	}
@@ -63,7 +63,7 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 		score = x;
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		UnityEngine.Vector3 position;
 		position = this.scoretext.transform.parent.position;
@@ -132,7 +132,7 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 	/// A slice fires when the stroke leaves an egg: inPos is where it entered, and the cut happens
 	/// on the first sample that is no longer on lastShape.
 	/// </summary>
-	public virtual new void CheckHit(UnityEngine.Vector3 pos)
+	public virtual void CheckHit(UnityEngine.Vector3 pos)
 	{
 		UnityEngine.GameObject obj;
 		obj = null;

@@ -108,7 +108,7 @@ public class MainGame : UnityEngine.MonoBehaviour
 		return s1;
 	}
 
-	public virtual new void LoadLanguage()
+	public virtual void LoadLanguage()
 	{
 		this.language = UnityEngine.Application.systemLanguage.ToString();
 		if (MainGame.nonEuropean(this.language))
@@ -158,7 +158,7 @@ public class MainGame : UnityEngine.MonoBehaviour
 	/// <summary>
 	/// Returns the sentence unchanged when it has no entry or an empty one.
 	/// </summary>
-	public virtual new string T(string sentence)
+	public virtual string T(string sentence)
 	{
 		if (this.showEnglish)
 		{
@@ -169,7 +169,7 @@ public class MainGame : UnityEngine.MonoBehaviour
 		return string.IsNullOrEmpty(s) ? sentence : s;
 	}
 
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		MainGame.mode = "GAME";
 		FollowMouse.setScore(0);
@@ -185,13 +185,13 @@ public class MainGame : UnityEngine.MonoBehaviour
 		this.setupHelper();
 	}
 
-	public virtual new void setupAndroidJava()
+	public virtual void setupAndroidJava()
 	{
 		this.UnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		this.currentActivity = ((UnityEngine.AndroidJavaObject)(this.UnityPlayer)).GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
 	}
 
-	public virtual new void setupHelper()
+	public virtual void setupHelper()
 	{
 		this.AndroidHelper = new UnityEngine.AndroidJavaClass("garsalorGames.eggSmasherFree.AndroidHelper");
 		try
@@ -204,13 +204,13 @@ public class MainGame : UnityEngine.MonoBehaviour
 		}
 	}
 
-	public virtual new void Message(string s, float length)
+	public virtual void Message(string s, float length)
 	{
 		this.messagebox.GetComponent<UnityEngine.TextMesh>().text = s;
 		this.endMessageTime = UnityEngine.Time.time + length;
 	}
 
-	public virtual new void OnGUI()
+	public virtual void OnGUI()
 	{
 		UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.Scale(new UnityEngine.Vector3(this.guiScale, this.guiScale, 1));
 		UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width / this.guiScale, UnityEngine.Screen.height / this.guiScale));
@@ -222,29 +222,29 @@ public class MainGame : UnityEngine.MonoBehaviour
 		UnityEngine.GUILayout.EndArea();
 	}
 
-	public virtual new void submitScore()
+	public virtual void submitScore()
 	{
 		((UnityEngine.AndroidJavaObject)(this.AndroidHelper)).CallStatic("NewScore", new object[]{LEADERBOARD_ID, FollowMouse.getScore()});
 	}
 
-	public virtual new void signOut()
+	public virtual void signOut()
 	{
 		((UnityEngine.AndroidJavaObject)(this.AndroidHelper)).CallStatic("SignOut", new object[]{this.currentActivity});
 	}
 
-	public virtual new void signIn()
+	public virtual void signIn()
 	{
 		((UnityEngine.AndroidJavaObject)(this.AndroidHelper)).CallStatic("SignIn", new object[]{this.currentActivity});
 		UnityEngine.Debug.Log("SignIn called");
 	}
 
-	public virtual new void showHighScores()
+	public virtual void showHighScores()
 	{
 		((UnityEngine.AndroidJavaObject)(this.AndroidHelper)).CallStatic("ShowLeaderboard", new object[]{this.currentActivity, FollowMouse.getScore(), LEADERBOARD_ID});
 		UnityEngine.Debug.Log("showHighScores called");
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		if (UnityEngine.Input.GetButtonDown("Fire1"))
 		{

@@ -6,11 +6,11 @@ using System;
 [Serializable]
 public class bird : UnityEngine.MonoBehaviour
 {
-	public virtual new void Start()
+	public virtual void Start()
 	{
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		if (!(this.transform.position.y <= 11))
 		{

@@ -8,11 +8,11 @@ public class eggprops : UnityEngine.MonoBehaviour
 {
 	public string type = string.Empty;
 
-	public virtual new void Start()
+	public virtual void Start()
 	{
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 	}
 
