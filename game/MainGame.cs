@@ -188,7 +188,7 @@ public class MainGame : UnityEngine.MonoBehaviour
 	public virtual void setupAndroidJava()
 	{
 		this.UnityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		this.currentActivity = ((UnityEngine.AndroidJavaObject)(this.UnityPlayer)).GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
+		this.currentActivity = this.UnityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
 	}
 
 	public virtual void setupHelper()
@@ -196,7 +196,7 @@ public class MainGame : UnityEngine.MonoBehaviour
 		this.AndroidHelper = new UnityEngine.AndroidJavaClass("garsalorGames.eggSmasherFree.AndroidHelper");
 		try
 		{
-			((UnityEngine.AndroidJavaObject)(this.AndroidHelper)).CallStatic("setMessages", new object[]{T("Signing in to Google+"), T("Signed out of Google+"), T("Could not sign in to Google+")});
+			this.AndroidHelper.CallStatic("setMessages", T("Signing in to Google+"), T("Signed out of Google+"), T("Could not sign in to Google+"));
 		}
 		catch (System.Exception )
 		{
@@ -214,9 +214,9 @@ public class MainGame : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.GUI.matrix = UnityEngine.Matrix4x4.Scale(new UnityEngine.Vector3(this.guiScale, this.guiScale, 1));
 		UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width / this.guiScale, UnityEngine.Screen.height / this.guiScale));
-		UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[]{});
+		UnityEngine.GUILayout.BeginVertical();
 		UnityEngine.GUILayout.FlexibleSpace();
-		UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[]{});
+		UnityEngine.GUILayout.BeginHorizontal();
 		UnityEngine.GUILayout.EndHorizontal();
 		UnityEngine.GUILayout.EndVertical();
 		UnityEngine.GUILayout.EndArea();
@@ -224,23 +224,23 @@ public class MainGame : UnityEngine.MonoBehaviour
 
 	public virtual void submitScore()
 	{
-		((UnityEngine.AndroidJavaObject)(this.AndroidHelper)).CallStatic("NewScore", new object[]{LEADERBOARD_ID, FollowMouse.getScore()});
+		this.AndroidHelper.CallStatic("NewScore", LEADERBOARD_ID, FollowMouse.getScore());
 	}
 
 	public virtual void signOut()
 	{
-		((UnityEngine.AndroidJavaObject)(this.AndroidHelper)).CallStatic("SignOut", new object[]{this.currentActivity});
+		this.AndroidHelper.CallStatic("SignOut", this.currentActivity);
 	}
 
 	public virtual void signIn()
 	{
-		((UnityEngine.AndroidJavaObject)(this.AndroidHelper)).CallStatic("SignIn", new object[]{this.currentActivity});
+		this.AndroidHelper.CallStatic("SignIn", this.currentActivity);
 		UnityEngine.Debug.Log("SignIn called");
 	}
 
 	public virtual void showHighScores()
 	{
-		((UnityEngine.AndroidJavaObject)(this.AndroidHelper)).CallStatic("ShowLeaderboard", new object[]{this.currentActivity, FollowMouse.getScore(), LEADERBOARD_ID});
+		this.AndroidHelper.CallStatic("ShowLeaderboard", this.currentActivity, FollowMouse.getScore(), LEADERBOARD_ID);
 		UnityEngine.Debug.Log("showHighScores called");
 	}
 
@@ -341,7 +341,7 @@ public class MainGame : UnityEngine.MonoBehaviour
 			go2.rigidbody.AddTorque(UnityEngine.Random.Range(-500f, 500f), UnityEngine.Random.Range(-500f, 500f), UnityEngine.Random.Range(-500f, 500f));
 			// Range with ints excludes the upper end, so the last colour is never picked; every
 			// type overrides it below anyway.
-			go2.renderer.material.color = (UnityEngine.Color)this.colors[UnityEngine.Random.Range(0, 4)];
+			go2.renderer.material.color = this.colors[UnityEngine.Random.Range(0, 4)];
 			eggprops egp;
 			egp = (eggprops)go2.GetComponent("eggprops");
 			egp.type = this.things[this.thingNumber];
