@@ -161,7 +161,7 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 			float ang;
 			// Cut angle in degrees from entry to exit point; it orients the two halves along the
 			// stroke.
-			ang = UnityEngine.Mathf.Atan2(pos.y - this.inPos.y, pos.x - this.inPos.x) * 180 / 3.1415927f;
+			ang = UnityEngine.Mathf.Atan2(pos.y - this.inPos.y, pos.x - this.inPos.x) * 180 / UnityEngine.Mathf.PI;
 			UnityEngine.GameObject go2;
 			go2 = this.lastShape;
 			eggprops egp;
@@ -185,7 +185,7 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 			go.rigidbody.velocity = savedVelocity * 0.5f;
 			go1.rigidbody.velocity = savedVelocity * 0.5f;
 			float ang1;
-			ang1 = (ang * 3.1415927f) / 180;
+			ang1 = ang * UnityEngine.Mathf.PI / 180;
 			float x;
 			x = UnityEngine.Mathf.Cos(ang1);
 			float y;
@@ -239,7 +239,7 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 				created.rigidbody.velocity = savedVelocity * 0.5f;
 			}
 			float side;
-			side = UnityEngine.Mathf.Sin(rd * 3.1415927f / 180) * 3;
+			side = UnityEngine.Mathf.Sin(rd * UnityEngine.Mathf.PI / 180) * 3;
 			UnityEngine.Vector3 force;
 			// created stays null unless the type matches a known name, and then this line throws;
 			// eggprops.type must always be one of the four names.

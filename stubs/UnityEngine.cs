@@ -434,6 +434,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = MathF.PI;
+
 		public static float Abs(float f) { return MathF.Abs(f); }
 
 		public static float Atan2(float y, float x) { return MathF.Atan2(y, x); }
