@@ -125,13 +125,13 @@ public class MainGame : UnityEngine.MonoBehaviour
 		string text;
 		text = txt.text;
 		string[] lines;
-		lines = text.Split("\n"[0]);
+		lines = text.Split('\n');
 		string[] languages;
-		languages = lines[0].Split(","[0]);
+		languages = lines[0].Split(',');
 		string[] localLanguages;
-		localLanguages = lines[1].Split(","[0]);
+		localLanguages = lines[1].Split(',');
 		string[] symbols;
-		symbols = lines[2].Split(","[0]);
+		symbols = lines[2].Split(',');
 		int currentLanguage;
 		currentLanguage = 0;
 		int i;
@@ -148,7 +148,7 @@ public class MainGame : UnityEngine.MonoBehaviour
 		for (j = 3; j < Extensions.get_length(lines); j++)
 		{
 			string[] phrases;
-			phrases = lines[j].Split(","[0]);
+			phrases = lines[j].Split(',');
 			// Add throws on a repeated key, so each key must appear only once in the file.
 			this.translate.Add(phrases[0], phrases[currentLanguage]);
 			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(phrases[0], "--->"), phrases[currentLanguage]));
@@ -385,7 +385,7 @@ public class MainGame : UnityEngine.MonoBehaviour
 				go2.transform.localScale = go2.transform.localScale * 0.8f;
 				go2.renderer.material.color = UnityEngine.Color.cyan;
 			}
-			this.thingNumber = (this.thingNumber + 1) % 4;
+			this.thingNumber = (this.thingNumber + 1) % this.things.Length;
 			this.wooshSound.audio.Play();
 		}
 		// timeLeft starts at 1000 so the round cannot end before the clock is first computed.
