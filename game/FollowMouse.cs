@@ -210,10 +210,8 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 			int s;
 			// Default of 1 point applies only if the type matches none of the four names.
 			s = 1;
-			int xx;
-			xx = 4;
 			int t;
-			t = this.tt % xx;
+			t = this.tt % 4;
 			if (egp.type == "Bird")
 			{
 				created = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.hummingbird, wall, UnityEngine.Quaternion.Euler(0, rd, 0));
@@ -246,19 +244,15 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 			force = created.constantForce.force;
 			force.x = side;
 			created.constantForce.force = force;
-			int up;
-			up = 3;
 			force = created.constantForce.force;
-			force.y = up;
+			force.y = 3;
 			created.constantForce.force = force;
 			// Food falls with a downward force of 20, overriding the upward 3 that the bird and
 			// dragon keep.
 			if (egp.type == "Bacon" || egp.type == "Friedegg")
 			{
-				int neg;
-				neg = -20;
 				force = created.constantForce.force;
-				force.y = neg;
+				force.y = -20;
 				created.constantForce.force = force;
 			}
 			this.axeSound.audio.Play();
