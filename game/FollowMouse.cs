@@ -44,7 +44,7 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 
 	private UnityEngine.Vector3 lastPos;
 
-	private int tt;
+	private int sliceCount;
 
 	private bool mouseDown;
 
@@ -169,18 +169,18 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 			UnityEngine.Debug.Log(egp.type);
 			UnityEngine.Color col;
 			col = go2.renderer.material.color;
-			UnityEngine.Vector3 wall;
-			wall = go2.transform.position;
+			UnityEngine.Vector3 eggPosition;
+			eggPosition = go2.transform.position;
 			UnityEngine.Vector3 savedVelocity;
 			savedVelocity = go2.rigidbody.velocity;
 			// Colour, position and velocity are read before Destroy, since the halves and the
 			// hatched item are built from them.
 			UnityEngine.Object.Destroy(go2);
 			UnityEngine.GameObject go;
-			go = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.hemisphere, wall, UnityEngine.Quaternion.Euler(90 - ang, 90, 90));
+			go = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.hemisphere, eggPosition, UnityEngine.Quaternion.Euler(90 - ang, 90, 90));
 			go.transform.localScale = new UnityEngine.Vector3(1, 1, 1) * 2;
 			UnityEngine.GameObject go1;
-			go1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.hemisphere, wall, UnityEngine.Quaternion.Euler(-90 + ang, -90, 90));
+			go1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.hemisphere, eggPosition, UnityEngine.Quaternion.Euler(-90 + ang, -90, 90));
 			go1.transform.localScale = new UnityEngine.Vector3(1, 1, 1) * 2;
 			go.rigidbody.velocity = savedVelocity * 0.5f;
 			go1.rigidbody.velocity = savedVelocity * 0.5f;
@@ -202,19 +202,19 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 			go1.rigidbody.AddTorque(axis * -50);
 			go.renderer.material.color = col;
 			go1.renderer.material.color = col;
-			int rd;
-			rd = UnityEngine.Random.Range(-90, 90);
+			int heading;
+			heading = UnityEngine.Random.Range(-90, 90);
 			UnityEngine.GameObject created;
 			created = null;
-			this.tt++;
+			this.sliceCount++;
 			int s;
 			// Default of 1 point applies only if the type matches none of the four names.
 			s = 1;
 			int t;
-			t = this.tt % 4;
+			t = this.sliceCount % 4;
 			if (egp.type == "Bird")
 			{
-				created = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.hummingbird, wall, UnityEngine.Quaternion.Euler(0, rd, 0));
+				created = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.hummingbird, eggPosition, UnityEngine.Quaternion.Euler(0, heading, 0));
 				s = 100;
 			}
 			if (egp.type == "Dragon")
@@ -222,22 +222,22 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 				s = 500;
 				go.transform.localScale = go.transform.localScale * 1.5f;
 				go1.transform.localScale = go1.transform.localScale * 1.5f;
-				created = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.dragon, wall, UnityEngine.Quaternion.Euler(0, rd + 180, 0));
+				created = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.dragon, eggPosition, UnityEngine.Quaternion.Euler(0, heading + 180, 0));
 			}
 			if (egp.type == "Friedegg")
 			{
 				s = 10;
-				created = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.friedegg, wall, UnityEngine.Quaternion.Euler(0, 0, 0));
+				created = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.friedegg, eggPosition, UnityEngine.Quaternion.Euler(0, 0, 0));
 				created.rigidbody.velocity = savedVelocity * 0.5f;
 			}
 			if (egp.type == "Bacon")
 			{
 				s = 20;
-				created = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.bacon, wall, UnityEngine.Quaternion.Euler(0, 0, 0));
+				created = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.bacon, eggPosition, UnityEngine.Quaternion.Euler(0, 0, 0));
 				created.rigidbody.velocity = savedVelocity * 0.5f;
 			}
 			float side;
-			side = UnityEngine.Mathf.Sin(rd * UnityEngine.Mathf.PI / 180) * 3;
+			side = UnityEngine.Mathf.Sin(heading * UnityEngine.Mathf.PI / 180) * 3;
 			UnityEngine.Vector3 force;
 			// created stays null unless the type matches a known name, and then this line throws;
 			// eggprops.type must always be one of the four names.
@@ -262,11 +262,11 @@ public class FollowMouse : UnityEngine.MonoBehaviour
 				score += s;
 			}
 			this.scoretext.GetComponent<UnityEngine.TextMesh>().text = score.ToString();
-			MainGame th;
-			th = (MainGame)this.cam.GetComponent(typeof(MainGame));
-			if (th != null)
+			MainGame game;
+			game = (MainGame)this.cam.GetComponent(typeof(MainGame));
+			if (game != null)
 			{
-				th.Message(RuntimeServices.op_Addition("+", s.ToString()), 0.25f);
+				game.Message(RuntimeServices.op_Addition("+", s.ToString()), 0.25f);
 			}
 		}
 		this.lastShape = obj;
